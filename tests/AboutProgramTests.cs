@@ -1,0 +1,49 @@
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// The forms share one display; the tests make and click them one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Pict2text.Tests
+{
+    public class AboutProgramTests
+    {
+        /// <summary>
+        /// Made as FormMain's "О программе" makes it; shown without ShowDialog, which would wait.
+        /// </summary>
+        private static AboutProgram MakeAbout() {
+            return new AboutProgram("Pict2Text", "0.7", "http://velnebex.example/fw/Pict2Text/", "http://velnebex.example/");
+        }
+
+        private static T Field<T>(string name, object form) {
+            return (T)typeof(AboutProgram).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(form);
+        }
+
+        [Fact]
+        public void ShowsTheDescriptionAndLicenceConstantsAndTheAddressesAsTooltips() {
+            using (AboutProgram about = MakeAbout()) {
+                Assert.Equal(Field<string>("prog_desc", null), about.Controls["textBox_prog_desc"].Text);
+                Assert.Equal(Field<string>("prog_license", null), about.Controls["textBox_prog_license"].Text);
+
+                ToolTip toolTip1 = Field<ToolTip>("toolTip1", about);
+                Assert.Equal("http://velnebex.example/fw/Pict2Text/", toolTip1.GetToolTip(about.Controls["linkLabel_prog_page"]));
+                Assert.Equal("http://velnebex.example/", toolTip1.GetToolTip(about.Controls["linkLabel_dev_page"]));
+            }
+        }
+
+        [Fact]
+        public void OkWithTheBoxCheckedClosesTheDialogAlone() {
+            using (FormMain main = new FormMain(new string[0])) {
+                main.Show();
+                AboutProgram about = MakeAbout();
+                about.Show(main);
+
+                ((Button)about.Controls["button1"]).PerformClick();
+
+                Assert.True(about.IsDisposed);
+                Assert.True(main.Visible);
+            }
+        }
+    }
+}
