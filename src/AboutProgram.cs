@@ -344,13 +344,12 @@ namespace Pict2text
 
         /// <summary>
         /// One context menu is shared by both link labels, so SourceControl tells which label it
-        /// was opened on. The matching link must be non-null here, because Clipboard.SetText
-        /// rejects null.
+        /// was opened on. A null link copies nothing, because Clipboard.SetText rejects null.
         /// </summary>
         private void toolStripMenuItem1_Click(object sender, EventArgs e) {
-            if (contextMenuStrip1.SourceControl == linkLabel_prog_page)
+            if (contextMenuStrip1.SourceControl == linkLabel_prog_page && prog_link != null)
                 Clipboard.SetText(this.prog_link);
-            if (contextMenuStrip1.SourceControl == linkLabel_dev_page)
+            if (contextMenuStrip1.SourceControl == linkLabel_dev_page && dev_link != null)
                 Clipboard.SetText(this.dev_link);
 
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -29,6 +30,28 @@ namespace Pict2text.Tests
                 ToolTip toolTip1 = Field<ToolTip>("toolTip1", about);
                 Assert.Equal("http://velnebex.example/fw/Pict2Text/", toolTip1.GetToolTip(about.Controls["linkLabel_prog_page"]));
                 Assert.Equal("http://velnebex.example/", toolTip1.GetToolTip(about.Controls["linkLabel_dev_page"]));
+            }
+        }
+
+        /// <summary>
+        /// Opens the shared menu on a label as a right click does, and picks "Копировать адрес".
+        /// </summary>
+        private static void CopyAddressOf(AboutProgram about, string label) {
+            Control link = about.Controls[label];
+            Message contextMenu = Message.Create(link.Handle, 0x007B, link.Handle, (IntPtr)(-1));
+            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { contextMenu });
+            Field<ToolStripMenuItem>("toolStripMenuItem1", about).PerformClick();
+        }
+
+        [Fact]
+        public void CopiesTheAddressOfTheLabelAndNothingForALinkGivenAsNull() {
+            using (AboutProgram about = new AboutProgram("Pict2Text", "0.7", null, "http://velnebex.example/")) {
+                about.Show();
+
+                CopyAddressOf(about, "linkLabel_dev_page");
+                CopyAddressOf(about, "linkLabel_prog_page");
+
+                Assert.Equal("http://velnebex.example/", Clipboard.GetText());
             }
         }
 
