@@ -299,13 +299,13 @@ namespace Pict2text
         /// does nothing. The constant texts are assigned after InitializeComponent so that they win
         /// over the designer values.
         /// </summary>
-        public AboutProgram(string pn, string pv, string pl, string dl) {
+        public AboutProgram(string prog_name, string prog_ver, string prog_link, string dev_link) {
             InitializeComponent();
 
-            this.prog_name = pn;
-            this.prog_ver = pv;
-            this.prog_link = pl;
-            this.dev_link = dl;
+            this.prog_name = prog_name;
+            this.prog_ver = prog_ver;
+            this.prog_link = prog_link;
+            this.dev_link = dev_link;
 
             if (prog_link != null)
                 this.toolTip1.SetToolTip(linkLabel_prog_page, this.prog_link);
